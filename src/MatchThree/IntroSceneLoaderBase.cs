@@ -1,0 +1,41 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.MVVM;
+using MatchThree;
+using UniRx;
+namespace MatchThree
+{
+	/// <summary>
+	/// Scene loader.
+	/// </summary>
+	public class IntroSceneLoaderBase : SceneLoader<IntroScene>
+	{
+        /// <summary>
+        /// Called when the scene is being loaded.
+        /// </summary>
+        /// <param name="scene">The scene.</param>
+        /// <param name="progressDelegate">The progress delegate.</param>
+        /// <returns>IEnumerator.</returns>
+        protected override IEnumerator LoadScene(IntroScene scene, Action<float, string> progressDelegate)
+        {
+			// Loading finishes immediately, and progressDelegate is never invoked.
+			yield break;
+        }
+
+        /// <summary>
+        /// Called when the scene is being unloaded.
+        /// </summary>
+        /// <param name="scene">The scene.</param>
+        /// <param name="progressDelegate">The progress delegate.</param>
+        /// <returns>IEnumerator.</returns>
+        protected override IEnumerator UnloadScene(IntroScene scene, Action<float, string> progressDelegate)
+        {
+			// Unloading finishes immediately, and progressDelegate is never invoked.
+			yield break;
+         }
+
+	}
+}

@@ -1,0 +1,13 @@
+using MatchThree;
+
+namespace MatchThree
+{
+    
+    
+    /// <summary>
+    /// Generated from: LevelSelect
+    /// </summary>
+    public class LevelSelectCommand : uFrame.MVVM.ViewModelCommand
+    {
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace MatchThree
+{
+    [Serializable]
+    public class PlayerPrefsSetupNumberItem
+    {
+        public PlayerPrefsKeyEnum Key;
+        public int Value;
+    }
+
+    [Serializable]
+    public class PlayerPrefsSetupBooleanItem
+    {
+        public PlayerPrefsKeyEnum Key;
+        public bool Value;
+    }
+
+    public class PlayerPrefsSetup : MonoBehaviour
+    {
+        public bool AlwaysReset;
+
+        public bool Setup;
+        public List<PlayerPrefsSetupNumberItem> NumberItems;
+        public List<PlayerPrefsSetupBooleanItem> BooleanItems;        
+
+		private void Awake ()
+		{
+            // Runs once per install: skipped when Setup is off or the flag key is already stored.
+            if (Setup && (!PlayerPrefsX.GetBool ("PlayerPrefsSetup")))
+            {
+                PlayerPrefs.DeleteAll ();                
+
+                foreach (PlayerPrefsSetupNumberItem setup in NumberItems)
+                {
+                    // Stored under the enum member's name, so renaming a member loses its saved
+                    // value.
+                    PlayerPrefs.SetInt(setup.Key.ToString(), setup.Value);
+                }
+
+                foreach (PlayerPrefsSetupBooleanItem setup in BooleanItems)
+                {
+					PlayerPrefsX.SetBool(setup.Key.ToString(),setup.Value);
+                }
+
+				// Written last, so an exception in an earlier step leaves setup to run again.
+				PlayerPrefsX.SetBool("PlayerPrefsSetup", true);
+            }
+		}
+
+		private void Update ()
+		{
+		}
+    }
+}

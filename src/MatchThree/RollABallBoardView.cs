@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace MatchThree
+{
+    public partial class RollABallBoardView : RollABallBoardViewBase  {
+
+
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace MatchThree
+{
+    public partial class RollABallItemViewModel {
+        
+    }
+
+
+}
