@@ -282,3 +282,13 @@ public class Point
 
 
 }
+
+public enum PointDirection
+{
+    Left,
+    Right,
+    Top,
+    Bottom,
+    Self,
+    Undefined
+}

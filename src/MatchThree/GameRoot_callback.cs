@@ -91,13 +91,13 @@ namespace MatchThree
 				}
 
 				if (state==GameState.Win) {
-					if (GameRootBase.PlayMode==GamePlayMode.Match3) {
-						// After 500 ms, Match3 marks Win as the current popup instead of calling
-						// ShowPopup.
+					if (GameRootBase.PlayMode==GamePlayMode.Normal) {
+						// After 500 ms, a normal level shows the Win popup.
 						Observable.Timer(System.TimeSpan.FromMilliseconds(500))
 							.Subscribe(_ =>
 							{
-								PopupManager.Instance._currentPopup = PopupEnum.Win;
+								PopupManager.Instance.ShowPopup(PopupEnum.Win)
+									.Subscribe();
 							});
 					}
 					else if (GameRootBase.PlayMode == GamePlayMode.TimeTrial) {

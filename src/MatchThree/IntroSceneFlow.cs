@@ -52,7 +52,7 @@ namespace MatchThree
             // Waits out the one-second fade before the ad request and the scene command.
             yield return new WaitForSeconds(1);
             Publish(new ShowInterstitialAdsRequest());
-            Publish(new UnloadSceneCommand() { SceneName = "MainMenuScene" });
+            Publish(new UnloadSceneCommand() { SceneName = "IntroScene" });
         }
     }
 }

@@ -291,9 +291,9 @@ namespace MatchThree
 
         public void PlayCategoryButton(int id)
         {
-            // Level ids are shared across categories here, so the page shown comes from the
-            // highest saved id of any category; an empty list counts as 0.
-            int maxLevel = playerLevelDatabase.PlayerData.Select(x => x.LevelId).DefaultIfEmpty(0).Max();
+            // The page shown comes from the highest saved level id of this category; an empty list
+            // counts as 0.
+            int maxLevel = playerLevelDatabase.PlayerData.Where(x => x.CategoryId == id).Select(x => x.LevelId).DefaultIfEmpty(0).Max();
             // Page index of the level after maxLevel: with 12 slots per page, maxLevel 11 gives
             // floor(12/12) = 1.
             Snap2DScrollRect.LevelPageShow = Mathf.FloorToInt((maxLevel + 1f) / LevelSelectRoot.Pages[0].LevelSlots.Count);

@@ -75,7 +75,7 @@ namespace MatchThree
             {
                 // Switching category resets the page snap to the first page.
                 LevelPageSnap.currentPage = 0;
-                Level_CategoryName.text = category.Descriptor.name;
+                Level_CategoryName.text = category.Descriptor.CategoryName;
             });
         }
 

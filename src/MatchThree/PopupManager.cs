@@ -89,7 +89,7 @@ namespace MatchThree
             }
         }
 
-        public UniRx.IObservable<Unit> ShowPopup(PopupEnum popupEnum)
+        public IObservable<Unit> ShowPopup(PopupEnum popupEnum)
         {
             if (popupEnum != PopupEnum.None)
             {

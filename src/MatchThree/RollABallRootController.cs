@@ -63,6 +63,8 @@ public class RollABallRootController : RollABallRootControllerBase  {
         base.GameRoot_Start(viewModel);
 
         RollABallRootViewModel gameRoot = viewModel as RollABallRootViewModel;
+        // Each start counts its moves from 0.
+        gameRoot.nMoves = 0;
 
         RateUsManager.Instance.CheckShowRateUs();
 

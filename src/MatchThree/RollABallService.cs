@@ -87,6 +87,14 @@ public class RollABallService : RollABallServiceBase {
         });
 	}
 
+    private void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            Publish(new CustomEscapeEvent());
+        }
+    }
+
 	public override void StartLevelCommandHandler (StartLevelCommand data)
 	{
 		base.StartLevelCommandHandler (data);
@@ -106,6 +114,7 @@ public class RollABallService : RollABallServiceBase {
             RollABallRoot.PlayMode = GamePlayMode.Normal;
         }
 
+		RollABallRoot.nHints = nHintsProperty.Value;
 		RollABallRoot.CategoryId = data.Input.CategoryId;
 		RollABallRoot.LevelId = data.Input.LevelId;
 		// The descriptor is null if it is not a RollABallLevel.

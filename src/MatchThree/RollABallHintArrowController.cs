@@ -1,0 +1,11 @@
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.MVVM;
+using MatchThree;
+
+namespace MatchThree
+{
+    public class RollABallHintArrowController : RollABallHintArrowControllerBase
+    {
+    }
+}

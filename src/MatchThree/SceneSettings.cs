@@ -1,0 +1,14 @@
+namespace MatchThree
+{
+    public class IntroSceneSettings
+    {
+    }
+
+    public class MainMenuSceneSettings
+    {
+    }
+
+    public class ServiceTestSceneSettings
+    {
+    }
+}
