@@ -52,6 +52,8 @@ public class PlayTests
         Assert.Contains("2     └     \n", Game.Last(replay));
         var next = Game.Run(Game.Prefs(), EasyOne.Then(Game.Solution("Easy", 1)).Then("click WinNext", "click Later"));
         Assert.Contains("0  ┌     ╴* \n", Game.Last(next));
+        var nextAtOnce = Game.Run(Game.Prefs(Game.Progress(new[] { 0, 0, 3, 2 }, new[] { 0, 1, 3, 2 })), new[] { "click Easy", "click 03" }.Then(Game.Solution("Easy", 3)).Then("click WinNext", "click Later"));
+        Assert.DoesNotContain("WinPopup", Game.Last(nextAtOnce));
         var last = Game.Run(Game.Prefs(), new[] { "click Twists", "click 02" }.Then(Game.Solution("Twists", 2)).Then("show", "click WinCategory"));
         var popup = last.Split("\n> ")[7];
         Assert.Contains("WinCategory", popup);

@@ -92,8 +92,10 @@ namespace MatchThree
 
 				if (state==GameState.Win) {
 					if (GameRootBase.PlayMode==GamePlayMode.Normal) {
-						// After 500 ms, a normal level shows the Win popup.
+						// After 500 ms, a normal level shows the Win popup, unless Replay or Next
+						// has already left the Win state.
 						Observable.Timer(System.TimeSpan.FromMilliseconds(500))
+							.Where(_ => GameRootBase.State == GameState.Win)
 							.Subscribe(_ =>
 							{
 								PopupManager.Instance.ShowPopup(PopupEnum.Win)
