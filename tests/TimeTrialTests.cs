@@ -25,6 +25,16 @@ public class TimeTrialTests
     }
 
     [Fact]
+    public void TheClockStartsWhenTheBoardIsSetUpNotBehindTheRateUsPrompt()
+    {
+        var steps = Game.Run(Game.Prefs(), "click TimeTrial", "click Hint", "wait 2", "wait 25", "click Later", "wait 18", "wait 3").Split("\n> ");
+        Assert.DoesNotContain("GameOverPopup", steps[4]);
+        Assert.Contains("log: Sound: GameStart", steps[5]);
+        Assert.DoesNotContain("GameOverPopup", steps[6]);
+        Assert.Contains("GameOverPopup", steps[7]);
+    }
+
+    [Fact]
     public void AfterTheLastEndlessLevelANewShuffleGoesOn()
     {
         var output = Game.Run(Game.Prefs("nHints\t4"), new[] { "click TimeTrial" }.Then(WinByHint).Then(WinByHint).Then(WinByHint).Then(WinByHint));

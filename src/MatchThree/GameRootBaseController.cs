@@ -17,14 +17,23 @@ namespace MatchThree
         private IDisposable _timer;
 
         /// <summary>
-        /// A level starts in Play with its clock at 0. The clock runs while in Play; when the
-        /// level has a time limit and it runs out, the game ends lost.
+        /// A level starts in Play with its clock stopped at 0.
         /// </summary>
         public override void GameRoot_Start(GameRootBaseViewModel viewModel)
         {
             base.GameRoot_Start(viewModel);
             viewModel.TimeCount = 0;
             viewModel.State = GameState.Play;
+            if (_timer != null) _timer.Dispose();
+        }
+
+        /// <summary>
+        /// Starts the clock from 0 once the board is set up. It runs while in Play; when the
+        /// level has a time limit and it runs out, the game ends lost.
+        /// </summary>
+        protected void StartClock(GameRootBaseViewModel viewModel)
+        {
+            viewModel.TimeCount = 0;
             if (_timer != null) _timer.Dispose();
             _timer = Observable.FromCoroutine(() => CountTime(viewModel, LevelManagerService.CurrentLevel.Descriptor.TimeLimit)).Subscribe();
         }

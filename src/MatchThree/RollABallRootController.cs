@@ -83,6 +83,7 @@ public class RollABallRootController : RollABallRootControllerBase  {
         }
 
         gameRoot.Board.RAB_InitItems.Publish();
+        StartClock(gameRoot);
 
         MyAudioControllerService.Instance.Play(SoundEnum.GameStart);
     }
