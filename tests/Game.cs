@@ -12,12 +12,12 @@ using Newtonsoft.Json.Linq;
 static class Game
 {
     /// <summary>A new PlayerPrefs folder; with lines (key, tab, value), those of a player who has
-    /// played before (the first-run setup is done).</summary>
+    /// played before (the first-run setup is done, Sound on).</summary>
     public static string Prefs(params string[] lines)
     {
         var dir = Path.Combine(Path.GetTempPath(), "rollaball-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
-        if (lines.Length > 0) File.WriteAllLines(Path.Combine(dir, "playerprefs.txt"), new[] { "PlayerPrefsSetup\t1" }.Concat(lines));
+        if (lines.Length > 0) File.WriteAllLines(Path.Combine(dir, "playerprefs.txt"), new[] { "PlayerPrefsSetup\t1", "Sound\t1" }.Concat(lines));
         return dir;
     }
 

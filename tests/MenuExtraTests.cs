@@ -11,6 +11,7 @@ public class MenuExtraTests
     {
         var output = Game.Run(Game.Prefs(), new[] { "click HowToPlay", "key Escape" }.Then(EasyOne).Then("key Escape", "move 1 2 Left", "key Escape", "move 1 2 Left"));
         var steps = output.Split("\n> ");
+        Assert.Contains("HowToPlay [button]", steps[1]);
         Assert.Contains("HowToPlayPopup", steps[1]);
         Assert.DoesNotContain("HowToPlayPopup", steps[2]);
         Assert.Contains("CategorySelectScreen", steps[2]);
@@ -42,14 +43,18 @@ public class MenuExtraTests
     }
 
     [Fact]
-    public void FirstRunWritesDefaultsOnceAndTogglesKeepTheirValue()
+    public void FirstRunWritesDefaultsOnceAndTogglesKeepTheirValueAndSoundOffIsSilent()
     {
         var prefs = Game.Prefs();
-        var toggled = Game.Run(prefs, "click SoundToggle");
+        var toggled = Game.Run(prefs, "click SoundToggle", "click Easy");
         Assert.Contains("SoundToggle [off]\n        Off\n      MusicToggle [on]\n        On", toggled);
+        Assert.DoesNotContain("log: Sound:", toggled);
         Assert.Equal("3", Game.Saved(prefs, "nHints"));
-        Assert.Contains("SoundToggle [off]\n        Off", Game.Run(prefs, "show"));
         Assert.Equal("0", Game.Saved(prefs, "Sound"));
+        var restarted = Game.Run(prefs, "show", "click Easy", "click Back", "click SoundToggle", "click Easy").Split("\n> ");
+        Assert.Contains("SoundToggle [off]\n        Off", restarted[1]);
+        Assert.DoesNotContain("log: Sound:", restarted[2]);
+        Assert.Contains("log: Sound: Click", restarted[5]);
     }
 
     [Fact]
