@@ -202,7 +202,8 @@ public class Point
 
 	public override int GetHashCode()
 	{
-		return base.GetHashCode();
+		// By value, as Equals compares.
+		return Col * 31 + Row;
 	}
 
 	public string toString()

@@ -68,8 +68,8 @@ public class Snap2DScrollRect : MonoBehaviour, IBeginDragHandler, IEndDragHandle
 
 
     /// <summary>
-    /// The lists are emptied in both branches. Destroy is deferred to the end of the frame, so
-    /// deleted children still count until then.
+    /// Deleting empties the lists; otherwise Init rebuilds them. Destroy is deferred to the end
+    /// of the frame, so deleted children still count until then.
     /// </summary>
     public void Clear(bool deleteChildren= false)
     {
@@ -77,13 +77,13 @@ public class Snap2DScrollRect : MonoBehaviour, IBeginDragHandler, IEndDragHandle
         if (deleteChildren){
             scrollRect.content.DeleteAllChildren();
             PaginationContainer.DeleteAllChildren();
+            Paginations.Clear();
+            Pages.Clear();
         }
         else
         {
             Init();
         }
-        Paginations.Clear();
-        Pages.Clear();
 
 
     }

@@ -8,9 +8,47 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 18 to 20 and 22 in-process, on the engine stand-in's frame loop (one class, so one at a time).
+// Jobs 4 and 11 (level pages, endless order), 18 to 20 and 22 in-process, on the engine
+// stand-in's frame loop (one class, so one at a time).
 public class EngineTests
 {
+    static void Kernel(Component system)
+    {
+        Engine.Load(() =>
+        {
+            var kernel = new GameObject("Kernel");
+            kernel.AddComponent<uFrameKernel>();
+            system.transform.SetParent(kernel.transform, false);
+        });
+        Engine.RunFrame();
+    }
+
+    [Fact]
+    public void ALevelSlotPastThePagesHeldGetsItsOwnPage()
+    {
+        Kernel(new GameObject("Loader").AddComponent<LevelManagerSystemLoader>());
+        var root = uFrameKernel.Container.Resolve<LevelSelectRootViewModel>("LevelSelectRoot");
+        uFrameKernel.Container.Inject(root);
+        root.MaxLevelInAPage = 4;
+        var slot = root.GetLevelSlot(9);
+        Assert.Equal(3, root.Pages.Count);
+        Assert.Same(root.Pages[2].LevelSlots[1], slot);
+    }
+
+    [Fact]
+    public void EndlessPlayWalksEachNewShuffleFromItsFirstLevel()
+    {
+        var levels = new GameObject("Levels").AddComponent<LevelManagerService>();
+        Kernel(levels);
+        var group = new GameObject("TimeTrial").AddComponent<CategoryGroup>();
+        var sprint = new GameObject("Sprint").AddComponent<RollABallCategory>();
+        sprint.RollABallLevels.AddRange(Game.Levels("Sprint"));
+        group.Categories.Add(sprint);
+        levels.PlayExternalCategoryCommnadHandler(new PlayExternalCategoryCommnad { CategoryGroup = group });
+        var ids = Enumerable.Range(0, 6).Select(_ => levels.PlayNextLevel() ? levels.CurrentLevel.LevelId : -1).ToArray();
+        Assert.Equal(new[] { 1, 2, 0, 1, 2, 0 }, ids);
+    }
+
     [Fact]
     public void ShareButtonTakesAScreenshotAndSharesIt()
     {
@@ -21,13 +59,7 @@ public class EngineTests
     [Fact]
     public void ServiceLoaderTracksTheAdsTestViewModels()
     {
-        Engine.Load(() =>
-        {
-            var kernel = new GameObject("Kernel");
-            kernel.AddComponent<uFrameKernel>();
-            new GameObject("Loader").AddComponent<MyServiceSystemLoader>().transform.SetParent(kernel.transform, false);
-        });
-        Engine.RunFrame();
+        Kernel(new GameObject("Loader").AddComponent<MyServiceSystemLoader>());
         var ads = uFrameKernel.Container.Resolve<MyGoogleMobileAdsTestControllerBase>();
         Assert.NotNull(ads.MyServiceRoot);
         var viewModel = ads.CreateMyGoogleMobileAdsTest();
@@ -111,6 +143,10 @@ public class EngineTests
         Swipe(pages[1], new Vector2(30, 0), new Vector2(30, 0));
         Engine.Advance(1);
         Assert.Equal(1, snap.currentPage);
+        snap.Clear(false);
+        Engine.Advance(1);
+        snap.currentPage = 0;
+        Assert.True(snap.PaginationContainer.GetChild(0).GetChild(0).gameObject.activeSelf);
     }
 
     static void Swipe(VerticalScrollRect page, Vector2 through, Vector2 end)

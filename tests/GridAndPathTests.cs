@@ -16,6 +16,7 @@ public class GridAndPathTests
         Assert.Equal(1 << 0, new Point(1, 1).SubAsBitmask(new Point(1, 0)));
         Assert.Equal(0, new Point(1, 1).SubAsBitmask(new Point(3, 1)));
         Assert.True(new Point(1, 2) == new Point(1, 2));
+        Assert.Single(new HashSet<Point> { new Point(1, 2), new Point(1, 2) });
         Assert.Equal(PointDirection.Left, Point.getDirection(new Point(1, 1), new Point(2, 1)));
     }
 

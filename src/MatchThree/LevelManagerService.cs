@@ -152,9 +152,8 @@ namespace MatchThree
                 }
                 else //random new level
                 {
-                    // At the end of the list it reshuffles, but LevelId keeps counting, so after a
-                    // list of 10 the next level has id 10 and plays entry 0; the first branch
-                    // cannot then match again until a new list is built elsewhere.
+                    // At the end of the list it reshuffles and starts again from entry 0, so the
+                    // first branch walks the new list as it did the old one.
                     _randomEndlessLevels = new List<LevelBase>();
                     foreach (var category in InjectCategoryGroup.Categories)
                     {
@@ -165,7 +164,7 @@ namespace MatchThree
 
                     var newLevel = new uFrameLevel();
                     newLevel.CategoryId = -1;
-                    newLevel.LevelId = currentLevel.LevelId + 1;
+                    newLevel.LevelId = 0;
                     newLevel.Descriptor = _randomEndlessLevels[0];
 
                     NextLevel = newLevel;

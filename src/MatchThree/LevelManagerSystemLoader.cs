@@ -301,8 +301,8 @@ namespace MatchThree
             return Pages.ToList().Where(page => page.Active).ToList();
         }
         /// <summary>
-        /// Returns the slot for a zero-based level index. It creates the page, with empty slots,
-        /// when the page is not yet held. MaxLevelInAPage must be above zero, because the integer
+        /// Returns the slot for a zero-based level index. It creates the missing pages, with empty
+        /// slots, when the page is not yet held. MaxLevelInAPage must be above zero, because the integer
         /// modulo below throws DivideByZeroException on zero.
         /// </summary>
         public LevelSlotViewModel GetLevelSlot(int levelIndex)
@@ -330,8 +330,8 @@ namespace MatchThree
                 return Pages[page_idx];
             }
 
-            // A new page is appended at the end of Pages, so it gets index Pages.Count. It sits at
-            // page_idx only when page_idx equals the old count.
+            // A new page is appended at the end of Pages, so it gets index Pages.Count. Pages are
+            // appended until one sits at page_idx.
             var page = PageController.CreatePage();
             // New pages are marked active so that ActivePages includes them.
             page.Active = true;
@@ -347,7 +347,7 @@ namespace MatchThree
                 slot.Active = false;
                 page.LevelSlots.Add(slot);
             }
-            return page;
+            return GetPageOfLevel(levelIndex);
         }
     }
     /// <summary>
