@@ -98,7 +98,9 @@ public class VerticalScrollRect : MonoBehaviour, IBeginDragHandler, IEndDragHand
         {
             if (scrollState == ScrollDirection.Horizon)
             {
-                // Only forwarded drags end in Snap2D, which turns or snaps the page.
+                // Only forwarded drags end in Snap2D's scroll rect and in Snap2D, which turns or
+                // snaps the page.
+                Snap2D.scrollRect.OnEndDrag(eventData);
                 Snap2D.OnEndDrag(eventData);
             }
             scrollState = ScrollDirection.Default;

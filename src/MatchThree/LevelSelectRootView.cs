@@ -57,7 +57,7 @@ namespace MatchThree
             .Subscribe(_ =>
             {
                 this.CategoryGroupSnap.Init();
-            });
+            }).DisposeWith(this);
 
             this.OnEvent<RequestMainMenuScreenCommand>()
             .Where(data => { return data.ScreenType == typeof(LevelSelectScreenViewModel); })
@@ -69,14 +69,16 @@ namespace MatchThree
                     // category throws here.
                     Level_CategorynStars.text = LevelSelectRoot.CurrentCategory.Progress + "/" + LevelSelectRoot.CurrentCategory.Descriptor.Levels.Count * 3;
                 }
-            });
+            }).DisposeWith(this);
 
-            this.LevelSelectRoot.CurrentCategoryProperty.Subscribe(category=>
+            // A null category, as InitializeViewModel sets when no category view is assigned, is
+            // skipped.
+            this.LevelSelectRoot.CurrentCategoryProperty.Where(category => category != null).Subscribe(category=>
             {
                 // Switching category resets the page snap to the first page.
                 LevelPageSnap.currentPage = 0;
                 Level_CategoryName.text = category.Descriptor.CategoryName;
-            });
+            }).DisposeWith(this);
         }
 
         public void OnCategoryGroupChange(int group)  {

@@ -28,8 +28,9 @@ namespace MatchThree
 
 		private void Awake ()
 		{
-            // Runs once per install: skipped when Setup is off or the flag key is already stored.
-            if (Setup && (!PlayerPrefsX.GetBool ("PlayerPrefsSetup")))
+            // Runs once per install unless AlwaysReset is on: skipped when Setup is off, or when the
+            // flag key is already stored and AlwaysReset is off.
+            if (Setup && (AlwaysReset || !PlayerPrefsX.GetBool ("PlayerPrefsSetup")))
             {
                 PlayerPrefs.DeleteAll ();                
 
