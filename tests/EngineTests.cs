@@ -8,8 +8,9 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 4 and 11 (level pages, endless order), 18 to 20 and 22 in-process, on the engine
-// stand-in's frame loop (one class, so one at a time).
+// Level pages, endless order, sharing, the ads test view models, the native ad, score labels,
+// pager swipes and the person record, in-process on the engine stand-in's frame loop (one class,
+// so one at a time).
 public class EngineTests
 {
     static void Kernel(Component system)

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
-// Job 21: index and point conversions, rotations and path tracing.
+// Index and point conversions, rotations and path tracing.
 public class GridAndPathTests
 {
     [Fact]

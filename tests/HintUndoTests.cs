@@ -1,6 +1,6 @@
 using Xunit;
 
-// Jobs 7 and 8: hint, undo and clear, and the times they refuse.
+// Hint, undo and clear, and the times they refuse.
 public class HintUndoTests
 {
     static readonly string[] EasyOne = { "click Easy", "click 01" };

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Jobs 10, 13, 14, 15 and 16: the back button and pause, popups, settings and first-run prefs,
+// The back button and pause, popups, settings and first-run prefs,
 // click sounds, the rate-us prompt.
 public class MenuExtraTests
 {

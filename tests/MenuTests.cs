@@ -1,6 +1,6 @@
 using Xunit;
 
-// Jobs 1 to 4: the start, the category screen, opening a category, the level screen.
+// The start, the category screen, opening a category, the level screen.
 public class MenuTests
 {
     [Fact]

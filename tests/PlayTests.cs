@@ -4,7 +4,7 @@ using MatchThree;
 using uFrame.Kernel;
 using Xunit;
 
-// Jobs 5, 6, 9, 12 and 17: start a level, play and win it, the win popup, the hint award, saved progress.
+// Start a level, play and win it, the win popup, the hint award, saved progress.
 public class PlayTests
 {
     static readonly string[] EasyOne = { "click Easy", "click 01" };

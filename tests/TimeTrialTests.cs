@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Job 11: time trial on the endless group, and game over when a level's time runs out.
+// Time trial on the endless group, and game over when a level's time runs out.
 public class TimeTrialTests
 {
     static readonly string[] WinByHint = { "click Hint", "wait 2", "click Later" };
