@@ -82,9 +82,8 @@ public class PlayerLevelDatabase
     /// <summary>
     /// Returns null when the level has never been saved.
     /// </summary>
-    public PlayerLevelData GetLevelData(int categoryId, int LevelId)
+    public PlayerLevelData GetLevelData(int categoryId, int levelId)
     {
-        var data = PlayerData.Find(x => x.CategoryId == categoryId && x.LevelId == LevelId);
-        return data;
+        return PlayerData.Find(x => x.CategoryId == categoryId && x.LevelId == levelId);
     }
 }

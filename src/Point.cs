@@ -148,16 +148,16 @@ public class Point
     {
         // Offset is Root minus Destination, so Left means the destination is one column to the
         // right of Root.
-        Point point = Root - Destination;
-        if (point.Col == -1 && point.Row == 0)
+        Point offset = Root - Destination;
+        if (offset.Col == -1 && offset.Row == 0)
             return PointDirection.Left;
-        if (point.Col == 1 && point.Row == 0)
+        if (offset.Col == 1 && offset.Row == 0)
             return PointDirection.Right;
-        if (point.Col == 0 && point.Row == 1)
+        if (offset.Col == 0 && offset.Row == 1)
             return PointDirection.Top;
-        if (point.Col == 0 & point.Row == -1)
+        if (offset.Col == 0 & offset.Row == -1)
             return PointDirection.Bottom;
-        if (point.Col == 0 & point.Row == 0)
+        if (offset.Col == 0 & offset.Row == 0)
             return PointDirection.Self;
         return PointDirection.Undefined;
     }
@@ -212,39 +212,39 @@ public class Point
     }
 
 
-    public static bool operator ==(Point emp1, Point emp2)
+    public static bool operator ==(Point first, Point second)
     {
         //two null objects are considered equal
-        if (object.ReferenceEquals(emp1, emp2))
+        if (object.ReferenceEquals(first, second))
             return true;
-        //emp1 is null, emp2 is not null
-        if (object.ReferenceEquals(emp1, null))
+        //first is null, second is not null
+        if (object.ReferenceEquals(first, null))
             return false;
-        //emp2 is null, emp1 is not null
-        if (object.ReferenceEquals(emp2, null))
+        //second is null, first is not null
+        if (object.ReferenceEquals(second, null))
             return false;
         //delegate to Equals
-        return emp1.Equals(emp2);
+        return first.Equals(second);
     }
 
-    public static bool operator !=(Point emp1, Point emp2)
+    public static bool operator !=(Point first, Point second)
     {
         //two null objects are considered equal
-        if (object.ReferenceEquals(emp1, emp2))
+        if (object.ReferenceEquals(first, second))
             return false;
-        //emp1 is null, emp2 is not null
-        if (object.ReferenceEquals(emp1, null))
+        //first is null, second is not null
+        if (object.ReferenceEquals(first, null))
             return true;
-        //emp2 is null, emp1 is not null
-        if (object.ReferenceEquals(emp2, null))
+        //second is null, first is not null
+        if (object.ReferenceEquals(second, null))
             return true;
         //delegate to Equals
-        return !emp1.Equals(emp2);
+        return !first.Equals(second);
     }
 
-    public static Point operator -(Point emp1, Point emp2)
+    public static Point operator -(Point first, Point second)
     {
-        return new Point(emp1.Col - emp2.Col, emp1.Row - emp2.Row);
+        return new Point(first.Col - second.Col, first.Row - second.Row);
     }
 
     public int StepDistance(Point other)

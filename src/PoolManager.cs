@@ -23,7 +23,7 @@ public class PoolManager : MonoBehaviour {
 
     public PoolHUDScore SpawnHUDScore(int score, Vector2 size, Vector3 localPos, Color color)
     {
-        PoolHUDScore pool = null;
+        PoolHUDScore hudScore = null;
 
         // Reuses the first inactive label; a new one is made only when every pooled label is still
         // showing.
@@ -31,23 +31,23 @@ public class PoolManager : MonoBehaviour {
         {
             if (!HUDScore_Pool[i].gameObject.activeSelf)
             {
-                pool = HUDScore_Pool[i];
+                hudScore = HUDScore_Pool[i];
                 break;
             }
         }
 
-        if (pool == null)
+        if (hudScore == null)
         {
-            pool = Instantiate(HUDScore_Prefab) as PoolHUDScore;
+            hudScore = Instantiate(HUDScore_Prefab);
             // Passing false keeps the prefab's local layout instead of preserving its world
             // position under the container.
-            pool.transform.SetParent(HUDScore_Container, false);
-            HUDScore_Pool.Add(pool);
+            hudScore.transform.SetParent(HUDScore_Container, false);
+            HUDScore_Pool.Add(hudScore);
         }
-        pool.Init();
-        pool.Spawn();
-        pool.SetScore(score, size, localPos, color);
-        return pool;
+        hudScore.Init();
+        hudScore.Spawn();
+        hudScore.SetScore(score, size, localPos, color);
+        return hudScore;
     }
 
     public List<Color> colors;

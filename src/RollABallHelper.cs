@@ -65,17 +65,17 @@ public static class RollABallHelper
             }
             else
             {
-                // Removes the entry side. For the first tile InSide is 0, so v is its mask.
+                // Removes the entry side. For the first tile InSide is 0, so exitSides is its mask.
                 // Example: mask 2 exits to col+1 and the next tile is entered from side 8. A next
-                // mask of 12 then gives v = 4, so the path exits to row+1.
-                int v = InSide ^ nextTile.Mask;
+                // mask of 12 then gives exitSides = 4, so the path exits to row+1.
+                int exitSides = InSide ^ nextTile.Mask;
 
-                if (sumOfBit[v] == 1)
+                if (sumOfBit[exitSides] == 1)
                 {
-                    InSide = Convert.ToByte(nextInSide[v]);
+                    InSide = Convert.ToByte(nextInSide[exitSides]);
 
-                    Point nextPoint = new Point(nextTile.Point.Col + directionPoints[v].Col,
-                                                nextTile.Point.Row + directionPoints[v].Row);
+                    Point nextPoint = new Point(nextTile.Point.Col + directionPoints[exitSides].Col,
+                                                nextTile.Point.Row + directionPoints[exitSides].Row);
                     nextTile = Tiles.Find(x => x.Point.Col == nextPoint.Col && x.Point.Row == nextPoint.Row);
                     // The point is added before the tile lookup. If no tile exists there, the next
                     // pass ends with that point still in the list.
@@ -83,9 +83,9 @@ public static class RollABallHelper
                 }
                 else
                 {
-                    // v is 0 when the tile's only open side is the entry side, and that point
-                    // stays. For any other result except one bit, the last point is removed.
-                    if (v != 0) line.Remove(line[line.Count - 1]);
+                    // exitSides is 0 when the tile's only open side is the entry side, and that
+                    // point stays. For any other result except one bit, the last point is removed.
+                    if (exitSides != 0) line.Remove(line[line.Count - 1]);
                     Completed = true;
                 }
             }
@@ -103,15 +103,15 @@ public static class RollABallHelper
     {
         if (tile == null || tile.Mask == 0) return null;
 
-        int v = InSide ^ tile.Mask;
+        int exitSides = InSide ^ tile.Mask;
 
-        if (v == 0) return tile.Point;
+        if (exitSides == 0) return tile.Point;
 
-        if (sumOfBit[v] == 1)
+        if (sumOfBit[exitSides] == 1)
         {
-            InSide = Convert.ToByte(nextInSide[v]);
-            return new Point(tile.Point.Col + directionPoints[v].Col,
-                                        tile.Point.Row + directionPoints[v].Row);
+            InSide = Convert.ToByte(nextInSide[exitSides]);
+            return new Point(tile.Point.Col + directionPoints[exitSides].Col,
+                                        tile.Point.Row + directionPoints[exitSides].Row);
         }
 
         return null;

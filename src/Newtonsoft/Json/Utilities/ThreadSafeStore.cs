@@ -30,8 +30,7 @@ namespace Newtonsoft.Json.Utilities
 			// The creator runs outside the lock, so racing callers may each build a value; the
 			// first one stored is returned to every caller.
 			TValue value = this._creator(key);
-			object @lock = this._lock;
-			lock (@lock)
+			lock (this._lock)
 			{
 				if (this._store == null)
 				{
