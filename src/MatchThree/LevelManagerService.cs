@@ -173,14 +173,14 @@ namespace MatchThree
             else //play normal category
             {
                 // Category ids are flat positions across all groups, as GetCategory counts them.
-                var categorie = GetCategory(currentLevel.CategoryId);
+                var category = GetCategory(currentLevel.CategoryId);
 
-                if (currentLevel.LevelId + 1 < categorie.Levels.Count)
+                if (currentLevel.LevelId + 1 < category.Levels.Count)
                 {
                     var newLevel = new uFrameLevel();
                     newLevel.CategoryId = currentLevel.CategoryId;
                     newLevel.LevelId = currentLevel.LevelId + 1;
-                    newLevel.Descriptor = categorie.Levels[currentLevel.LevelId + 1];
+                    newLevel.Descriptor = category.Levels[currentLevel.LevelId + 1];
 
                     NextLevel = newLevel;
                 }
@@ -194,7 +194,7 @@ namespace MatchThree
                     var newLevel = new uFrameLevel();
                     newLevel.CategoryId = currentLevel.CategoryId;
                     newLevel.LevelId = currentLevel.LevelId - 1;
-                    newLevel.Descriptor = categorie.Levels[currentLevel.LevelId - 1];
+                    newLevel.Descriptor = category.Levels[currentLevel.LevelId - 1];
 
                     PreviousLevel = newLevel;
                 }
@@ -395,12 +395,12 @@ namespace MatchThree
                     var category = GetCategory(cateId);
                     // Copied so the lambda below captures this iteration's id and not the running
                     // counter.
-                    int categoryIdid = cateId;
+                    int categoryId = cateId;
 
                     cateId++;
 
                     //set progress
-                    categoryViewModel.Progress = playerLevelDatabase.PlayerData.Where(level => level.CategoryId == categoryIdid && level.nStar > 0).Sum(level => level.nStar);
+                    categoryViewModel.Progress = playerLevelDatabase.PlayerData.Where(level => level.CategoryId == categoryId && level.nStar > 0).Sum(level => level.nStar);
 
                     //set isunlock
                     if (category.UnlockCondition==CategoryUnlockCondition.None)
@@ -424,9 +424,7 @@ namespace MatchThree
 
                                 Debug.Log(categoryViewModel.GetHashCode());
 
-                                int catIndex = categoryViewModel.Id;
-
-                                Debug.Log(catIndex.ToString() + " " + IsCategoryFinish(preCate,playerLevelDatabase.PlayerData));
+                                Debug.Log(categoryViewModel.Id.ToString() + " " + IsCategoryFinish(preCate,playerLevelDatabase.PlayerData));
 
                                 break;
                             }
@@ -472,28 +470,27 @@ namespace MatchThree
             // extra indexes.
             for (int i = 0; i < GetCategory(categoryId).Levels.Count; i++)
             {
-                var level = levelOfCategory.Find(level1 => level1.LevelId == i && level1.CategoryId == categoryId);
-                var levelView = LevelSelectRoot.GetLevelSlot(i);
+                var savedLevel = levelOfCategory.Find(x => x.LevelId == i && x.CategoryId == categoryId);
+                var levelSlot = LevelSelectRoot.GetLevelSlot(i);
 
-                levelView.LevelId = i;
-                levelView.nStar = (level == null)? 0 : level.nStar;
+                levelSlot.LevelId = i;
+                levelSlot.nStar = (savedLevel == null)? 0 : savedLevel.nStar;
 
-                levelView.Active = true;
+                levelSlot.Active = true;
 
                 if (CurrentCategory.Descriptor.LevelUnlockCondition == LevelInCategoryUnlockCondition.None)
                 {
-                    levelView.IsUnlocked = true;
+                    levelSlot.IsUnlocked = true;
                 }
                 else if (CurrentCategory.Descriptor.LevelUnlockCondition == LevelInCategoryUnlockCondition.PreviousFinished)
                 {
-                    var lv = i;
                     // Level 0 is always open; any other level needs at least one star on the level
                     // before it.
-                    levelView.IsUnlocked = (i == 0 || levelOfCategory.Count(x=>x.LevelId==lv-1 && x.nStar>0)>0);
+                    levelSlot.IsUnlocked = (i == 0 || levelOfCategory.Count(x=>x.LevelId==i-1 && x.nStar>0)>0);
                 }
                 else
                 {
-                    levelView.IsUnlocked = true;
+                    levelSlot.IsUnlocked = true;
                 }
             }
 
@@ -547,10 +544,8 @@ namespace MatchThree
             // The result is published before the slot updates below.
             Publish(savePlayerDataResult);
 
-            var levels = playerLevelDatabase.PlayerData;
-
-            var cate = GetCategoryVM(categoryId);
-            cate.Progress = levels.Where(level => level.CategoryId == categoryId && level.nStar > 0).Sum(level => level.nStar);
+            var categoryViewModel = GetCategoryVM(categoryId);
+            categoryViewModel.Progress = playerLevelDatabase.PlayerData.Where(level => level.CategoryId == categoryId && level.nStar > 0).Sum(level => level.nStar);
 
             var levelSlot = LevelSelectRoot.GetLevelSlot(levelId);
             var levelInDb = playerLevelDatabase.GetLevelData(categoryId, levelId);
@@ -634,8 +629,8 @@ namespace MatchThree
         /// </summary>
         public bool IsCategoryFinish(CategoryViewModel category, List<PlayerLevelData> playerData)
         {
-            var Category = GetCategory(category.Id);
-            if (playerData == null || Category.Levels.Count > playerData.Count(x => x.CategoryId == category.Id && x.nStar > 0))
+            var descriptor = GetCategory(category.Id);
+            if (playerData == null || descriptor.Levels.Count > playerData.Count(x => x.CategoryId == category.Id && x.nStar > 0))
                 return false;
 
             return true;

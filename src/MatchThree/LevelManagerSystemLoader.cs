@@ -309,8 +309,8 @@ namespace MatchThree
         {
             // Position within the page. With MaxLevelInAPage = 20, level 45 gives slot 5 on page
             // 2.
-            var ind = levelIndex % MaxLevelInAPage;
-            return GetPageOfLevel(levelIndex).LevelSlots[ind];
+            var slotIndex = levelIndex % MaxLevelInAPage;
+            return GetPageOfLevel(levelIndex).LevelSlots[slotIndex];
         }
 
         /// <summary>
@@ -322,16 +322,16 @@ namespace MatchThree
 
             // Page index is the level index divided by the page size, rounded down. With
             // MaxLevelInAPage = 20, levels 0–19 map to page 0 and level 45 maps to page 2.
-            var page_idx = Mathf.FloorToInt((((float)levelIndex) / ((float)MaxLevelInAPage)));
+            var pageIndex = Mathf.FloorToInt((float)levelIndex / MaxLevelInAPage);
             // An existing page is returned as it is. A page is built only when the index reaches
             // past the pages already held.
-            if (page_idx < Pages.Count)
+            if (pageIndex < Pages.Count)
             {
-                return Pages[page_idx];
+                return Pages[pageIndex];
             }
 
             // A new page is appended at the end of Pages, so it gets index Pages.Count. Pages are
-            // appended until one sits at page_idx.
+            // appended until one sits at pageIndex.
             var page = PageController.CreatePage();
             // New pages are marked active so that ActivePages includes them.
             page.Active = true;

@@ -103,9 +103,7 @@ namespace MatchThree
         }
 
         public override ViewBase PagesCreateView(ViewModel viewModel) {
-            var item = base.PagesCreateView(viewModel);
-            var view = item as PageView;
-            return view;
+            return base.PagesCreateView(viewModel) as PageView;
         }
 
         public override void PagesAdded(ViewBase view) {
@@ -113,8 +111,7 @@ namespace MatchThree
         }
 
         public override ViewBase CategoryGroupsCreateView(ViewModel viewModel) {
-            var result = this.InstantiateView(viewModel);
-            return result;
+            return this.InstantiateView(viewModel);
         }
 
         public override void CategoryGroupsAdded(ViewBase view) {            

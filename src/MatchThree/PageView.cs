@@ -31,9 +31,7 @@ namespace MatchThree
 
         public override ViewBase LevelSlotsCreateView(ViewModel viewModel) {
             // A spawned view that is not a LevelSlotView makes the "as" cast return null.
-            var result = InstantiateView(viewModel) as LevelSlotView;
-           
-            return result;
+            return InstantiateView(viewModel) as LevelSlotView;
         }
         
         public override void LevelSlotsAdded(ViewBase view) {
