@@ -52,7 +52,7 @@ namespace MatchThree
 		/// </summary>
 		public override void Bind(uFrame.MVVM.ViewBase view) {
 			base.Bind(  view);
-			var parent = view as GameRootViewBase;
+			var gameRootView = view as GameRootViewBase;
 			view.BindButtonToCommand<GameRoot_ClearCommand>(Play_BtnClear, GameRootBase.GameRoot_Clear);
 			// Pausing only works from Play, so it cannot override a Win or GameOver state.
 			view.BindButtonToHandler(Play_BtnPause, () => { if (GameRootBase.State==GameState.Play) { GameRootBase.State= GameState.Pause; } });
@@ -60,12 +60,12 @@ namespace MatchThree
 			view.BindButtonToHandler(Pause_BtnClose, () => { GameRootBase.State = GameState.Play; });
 
 			view.BindButtonToCommand<GameRoot_ReplayCommand>(Win_BtnReplay, GameRootBase.GameRoot_Replay);
-			view.BindButtonToHandler(Win_BtnNext, () => { parent.LevelManagerService.PlayNextLevel(); });
+			view.BindButtonToHandler(Win_BtnNext, () => { gameRootView.LevelManagerService.PlayNextLevel(); });
 			view.BindButtonToCommand<GameRoot_ReplayCommand>(GameOver_Replay, GameRootBase.GameRoot_Replay);
 
 			// The trailing true runs the handler once at bind time. Next and Category are then
 			// never shown together, and the screen starts out matching the current NextLevel.
-			view.BindProperty(parent.LevelManagerService.NextLevelProperty, (next) =>
+			view.BindProperty(gameRootView.LevelManagerService.NextLevelProperty, (next) =>
 			{
 				Win_BtnNext.gameObject.SetActive(next != null);
 				Win_BtnCategory.gameObject.SetActive(next==null);

@@ -75,8 +75,7 @@ namespace MatchThree {
 
             foreach (var path in this.LevelDescriptor.Paths)
             {
-                var path_points = RollABallHelper.GetLineStartFrom(activeItems,  this.LevelDescriptor.GetPointFromIndex(path.Points.First()));
-                return path_points;
+                return RollABallHelper.GetLineStartFrom(activeItems, this.LevelDescriptor.GetPointFromIndex(path.Points.First()));
             }
 
             return null;
@@ -150,25 +149,25 @@ namespace MatchThree {
         {
             List<RollABallItemViewModel> items = Items.ToList();
 
-            if (bitmaskDirection == 8)
+            if (bitmaskDirection == (int)RAB_DirectionEnum.Left)
             {
                 RollABallItemViewModel left = items.Find(x => x.Active && x.Point == new Point(rootPoint.Col - 1, rootPoint.Row));
                 return left != null && left.isFree();
             }
                 
-            if (bitmaskDirection == 4)
+            if (bitmaskDirection == (int)RAB_DirectionEnum.Bottom)
             {
                 RollABallItemViewModel front = items.Find(x => x.Active && x.Point == new Point(rootPoint.Col, rootPoint.Row + 1));
                 return front != null && front.isFree();
             }
                 
-            if (bitmaskDirection == 2)
+            if (bitmaskDirection == (int)RAB_DirectionEnum.Right)
             {
                 RollABallItemViewModel right = items.Find(x => x.Active && x.Point == new Point(rootPoint.Col + 1, rootPoint.Row));
                 return right != null && right.isFree();
             }
             
-            if (bitmaskDirection == 1)
+            if (bitmaskDirection == (int)RAB_DirectionEnum.Top)
             {
                 RollABallItemViewModel back = items.Find(x => x.Active && x.Point == new Point(rootPoint.Col, rootPoint.Row - 1));
                 return back != null && back.isFree();

@@ -16,11 +16,11 @@ namespace MatchThree
 		/// </summary>
 		public override List<LevelBase> Levels{
 			get {
-				List<LevelBase> Res = new List<LevelBase>();
+				List<LevelBase> levels = new List<LevelBase>();
 				foreach (RollABallLevel item in this.RollABallLevels) {
-					Res.Add(item);
+					levels.Add(item);
 				}
-				return Res;
+				return levels;
 			}
 		}
 	}
@@ -51,28 +51,28 @@ namespace MatchThree
 
     public static class RollABallLevelExtension
     {
-        public static RollABallItem[] InitItems(this RollABallLevel RollABallLevel)
+        public static RollABallItem[] InitItems(this RollABallLevel level)
         {
             // Copies references only, so the swaps reorder the new array and leave the level's own
             // array untouched.
-            RollABallItem[] Items = new RollABallItem[RollABallLevel.Items.Length];
+            RollABallItem[] items = new RollABallItem[level.Items.Length];
 
-            for (int i = 0; i < RollABallLevel.Items.Length; i++)
+            for (int i = 0; i < level.Items.Length; i++)
             {
-                Items[i] = RollABallLevel.Items[i];
+                items[i] = level.Items[i];
             }
 
-            // Swaps are applied in list order; an index outside Items throws
+            // Swaps are applied in list order; an index outside items throws
             // IndexOutOfRangeException.
-            for (int i=0;i< RollABallLevel.HintSteps.Count;i++)
+            for (int i=0;i< level.HintSteps.Count;i++)
             {
-                Step step = RollABallLevel.HintSteps[i];
-                var t = Items[step.point1];
-                Items[step.point1] = Items[step.point2];
-                Items[step.point2] = t;
+                Step step = level.HintSteps[i];
+                var t = items[step.point1];
+                items[step.point1] = items[step.point2];
+                items[step.point2] = t;
             }
 
-            return Items;
+            return items;
         }
     }
 }

@@ -48,7 +48,6 @@ public class RollABallRootController : RollABallRootControllerBase  {
     public override void OnGameEndEvent(GameRootBaseViewModel viewModel, GameEndEvent data)
     {
         base.OnGameEndEvent(viewModel, data);
-        RollABallRootViewModel gameRoot = viewModel as RollABallRootViewModel;
         // Award is consumed here: one hint per flag, then it is reset so the next game end gives
         // nothing.
         if (LevelManagerService.Instance.Award)
