@@ -34,16 +34,16 @@ namespace MatchThree
             {
                 PlayerPrefs.DeleteAll ();                
 
-                foreach (PlayerPrefsSetupNumberItem setup in NumberItems)
+                foreach (PlayerPrefsSetupNumberItem item in NumberItems)
                 {
                     // Stored under the enum member's name, so renaming a member loses its saved
                     // value.
-                    PlayerPrefs.SetInt(setup.Key.ToString(), setup.Value);
+                    PlayerPrefs.SetInt(item.Key.ToString(), item.Value);
                 }
 
-                foreach (PlayerPrefsSetupBooleanItem setup in BooleanItems)
+                foreach (PlayerPrefsSetupBooleanItem item in BooleanItems)
                 {
-					PlayerPrefsX.SetBool(setup.Key.ToString(),setup.Value);
+					PlayerPrefsX.SetBool(item.Key.ToString(),item.Value);
                 }
 
 				// Written last, so an exception in an earlier step leaves setup to run again.

@@ -43,10 +43,10 @@ namespace MatchThree
                     {
                         // Looks up the leaving popup through the old value before it is
                         // overwritten below.
-                        var p = (from x in Popups where x.popupEnum == _currentPopup select x).FirstOrDefault();
-                        if (p != null)
+                        var popup = (from x in Popups where x.popupEnum == _currentPopup select x).FirstOrDefault();
+                        if (popup != null)
                         {
-                            p.AnimOut();
+                            popup.AnimOut();
                         }
 
                         MyAudioControllerService.Instance.Play(SoundEnum.PopupHide);
@@ -96,10 +96,10 @@ namespace MatchThree
                 CurrentPopup = popupEnum;
                 // A popup with no matching item still dims the screen but returns the empty
                 // observable.
-                var p = (from x in Popups where x.popupEnum == popupEnum select x).FirstOrDefault();
-                if (p != null)
+                var popup = (from x in Popups where x.popupEnum == popupEnum select x).FirstOrDefault();
+                if (popup != null)
                 {
-                    return p.AnimIn();
+                    return popup.AnimIn();
                 }
             }
             else
@@ -130,9 +130,9 @@ namespace MatchThree
             Popups = new List<PopupItem>();
 
             // Passing true also finds inactive popups.
-            var ps = PopupContainer.GetComponentsInChildren<PopupItem>(true);
+            var popupItems = PopupContainer.GetComponentsInChildren<PopupItem>(true);
 
-            foreach (var popupItem in ps)
+            foreach (var popupItem in popupItems)
             {
                 Popups.Add(popupItem);
                 // Every popup is switched on briefly, then hidden after 500 ms.

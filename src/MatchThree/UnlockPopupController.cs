@@ -31,12 +31,12 @@ namespace MatchThree
         /// <summary>
         /// Shows only the text naming the pack to finish first.
         /// </summary>
-        public void ShowPopup(string PreviousCategoryName)
+        public void ShowPopup(string previousCategoryName)
         {
             
             TextStarUnlock.gameObject.SetActive(false);
             TextPreviousFinishUnlock.gameObject.SetActive(true);
-            TextPreviousFinishUnlock.text = string.Format("Finish <color='green'> {0} </color> to unlock this pack.", PreviousCategoryName.ToString());
+            TextPreviousFinishUnlock.text = string.Format("Finish <color='green'> {0} </color> to unlock this pack.", previousCategoryName.ToString());
             PopupManager.Instance.ShowPopup(PopupEnum.CategoryUnlock).Subscribe();
         }
     }
